@@ -1,0 +1,9 @@
+/// <summary>
+/// What EventController adds to a level object on Start.
+/// </summary>
+public enum EventType
+{
+    None,
+    EventDrag,
+    EventClick
+}

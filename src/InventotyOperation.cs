@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's inventory bar; each item given becomes a slot under it.
+/// </summary>
+public class InventotyOperation : MonoBehaviour
+{
+    public static InventotyOperation InventotyInstance;
+
+    [Header("道具格子")]
+    public GameObject InventoryItemPrefab;
+
+    private void Awake()
+    {
+        InventotyInstance = this;
+    }
+
+    public void AddInventoryItem()
+    {
+        Instantiate(InventoryItemPrefab, transform).GetComponent<InventoryItem>().InventoryItemIndex = int.Parse(MainController.GiceGoodsName);
+    }
+}

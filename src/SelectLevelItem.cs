@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One level selector; locked until the level is reached.
+/// </summary>
+public class SelectLevelItem : MonoBehaviour
+{
+    [Header("关卡序号")]
+    public int LevelNumber;
+
+    private void OnEnable()
+    {
+        if (LevelNumber <= MainController.MainInstance.CurrentLevelNumber)
+        {
+            SetLock();
+        }
+    }
+
+    /// <summary>
+    /// 解锁
+    /// </summary>
+    public void SetLock()
+    {
+        GetComponent<Button>().interactable = true;
+    }
+}
