@@ -138,10 +138,10 @@ namespace UnityEngine
             Object.PendingDestroy.Clear();
         }
 
+        /// <summary>A snapshot; whether each one runs is checked at its call, since earlier calls may change it.</summary>
         static List<MonoBehaviour> Running()
         {
-            return GameObject.All.Where(gameObject => gameObject.activeInHierarchy)
-                .SelectMany(gameObject => gameObject.components).OfType<MonoBehaviour>().Where(behaviour => behaviour.enabled).ToList();
+            return GameObject.All.SelectMany(gameObject => gameObject.components).OfType<MonoBehaviour>().ToList();
         }
     }
 }
