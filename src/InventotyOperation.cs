@@ -17,6 +17,6 @@ public class InventotyOperation : MonoBehaviour
 
     public void AddInventoryItem()
     {
-        Instantiate(InventoryItemPrefab, transform).GetComponent<InventoryItem>().InventoryItemIndex = int.Parse(MainController.GiceGoodsName);
+        Instantiate(InventoryItemPrefab, transform).GetComponent<InventoryItem>().InventoryItemIndex = int.Parse(MainController.GiveGoodsName);
     }
 }

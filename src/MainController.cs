@@ -23,7 +23,7 @@ public class MainController : MonoBehaviour
     public GameObject ViewAdaptPanel;
     public GameObject PhotoShowPanel;
 
-    public static string GiceGoodsName;
+    public static string GiveGoodsName;
     public List<Text> HindMessageList = new List<Text>();
     public List<AudioSource> AudiosList = new List<AudioSource>();
 
@@ -202,13 +202,13 @@ public class MainController : MonoBehaviour
     public void GameGiveGoodsPanelShow()
     {
         // A missing sprite leaves the panel closed, so no item is given for an unknown
-        // GiceGoodsName.
-        if ((Resources.Load(GiceGoodsName, typeof(Sprite)) as Sprite) == null)
+        // GiveGoodsName.
+        if ((Resources.Load(GiveGoodsName, typeof(Sprite)) as Sprite) == null)
         {
             return;
         }
 
-        GiveGoodsPhoto.GetComponent<Image>().sprite = Resources.Load(GiceGoodsName, typeof(Sprite)) as Sprite;
+        GiveGoodsPhoto.GetComponent<Image>().sprite = Resources.Load(GiveGoodsName, typeof(Sprite)) as Sprite;
         GiveGoodsPanel.SetActive(true);
     }
 

@@ -8,7 +8,7 @@ public class Operation_Click : MonoBehaviour, IPointerClickHandler
 {
     public void OnPointerClick(PointerEventData eventData)
     {
-        MainController.GiceGoodsName = GetComponent<EventController>().index.ToString();
+        MainController.GiveGoodsName = GetComponent<EventController>().index.ToString();
         MainController.MainInstance.GameGiveGoodsPanelShow();
     }
 }
