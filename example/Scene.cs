@@ -134,7 +134,7 @@ public static class Scene
         level.ArrowsRight = Child("ArrowRight", root, false);
 
         GameObject inventory = Child("Inventory", root);
-        inventory.AddComponent<InventotyOperation>().InventoryItemPrefab = slot;
+        inventory.AddComponent<InventoryOperation>().InventoryItemPrefab = slot;
         inventory.AddComponent<ClearLevelOperation>();
         Child("Placeholder", inventory);
 

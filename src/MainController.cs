@@ -220,7 +220,7 @@ public class MainController : MonoBehaviour
         GiveGoodsPanel.SetActive(false);
 
         ///对道具进行记录
-        InventotyOperation.InventotyInstance.AddInventoryItem();
+        InventoryOperation.InventoryInstance.AddInventoryItem();
     }
 
     public void GameHintLoad()

@@ -3,16 +3,16 @@ using UnityEngine;
 /// <summary>
 /// The level's inventory bar; each item given becomes a slot under it.
 /// </summary>
-public class InventotyOperation : MonoBehaviour
+public class InventoryOperation : MonoBehaviour
 {
-    public static InventotyOperation InventotyInstance;
+    public static InventoryOperation InventoryInstance;
 
     [Header("道具格子")]
     public GameObject InventoryItemPrefab;
 
     private void Awake()
     {
-        InventotyInstance = this;
+        InventoryInstance = this;
     }
 
     public void AddInventoryItem()
