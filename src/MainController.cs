@@ -34,7 +34,7 @@ public class MainController : MonoBehaviour
     /// in Start once one exists.
     /// </summary>
     public int CurrentLevelNumber = 5,AllLevelNumber;
-    public static int CurrentSelectLevel, CurrentHindCount;
+    public static int CurrentSelectLevel, CurrentHintCount;
     /// <summary>
     /// isSoundPlay is inverted: false means sound is on, since IsSoundPlay enables the sources with
     /// the old value and then flips it.
@@ -234,7 +234,7 @@ public class MainController : MonoBehaviour
     public void GameHintShow()
     {
         ///游戏过关信息
-        CurrentHindCount = PlayerPrefs.GetInt("GameHint" + LevelItemOperation.Instance.IndexNum);
+        CurrentHintCount = PlayerPrefs.GetInt("GameHint" + LevelItemOperation.Instance.IndexNum);
 
         // Clears old text first so the non-empty check below sees only this level's hints.
         for (int i = 0; i < HindMessageList.Count; i++)
@@ -375,32 +375,32 @@ public class MainController : MonoBehaviour
                     break;
 
             }
-            // Every hint starts hidden; only the first CurrentHindCount slots are shown again
+            // Every hint starts hidden; only the first CurrentHintCount slots are shown again
             // below.
             HindMessageList[i].gameObject.SetActive(false);
         }
 
-        List<Text> HindMessageListTemp = new List<Text>();
+        List<Text> FilledHintList = new List<Text>();
         for (int i = 0; i < HindMessageList.Count; i++)
         {
             if (HindMessageList[i].text != string.Empty)
             {
                 // Numbers each hint, e.g. slot 0 becomes "1、" followed by its text.
                 HindMessageList[i].text = (i + 1).ToString()+"、"+ HindMessageList[i].text;
-                HindMessageListTemp.Add(HindMessageList[i]);
+                FilledHintList.Add(HindMessageList[i]);
             }
         }
 
         // Caps the count at the number of filled hints, e.g. with three hints a fourth call keeps
         // 3 and reveals nothing new.
-        if (CurrentHindCount < HindMessageListTemp.Count)
+        if (CurrentHintCount < FilledHintList.Count)
         {
-            CurrentHindCount++;
+            CurrentHintCount++;
         }
 
-        // Filled slots are contiguous from index 0, so the first CurrentHindCount slots are
+        // Filled slots are contiguous from index 0, so the first CurrentHintCount slots are
         // exactly the revealed hints.
-        for (int i = 0; i < CurrentHindCount; i++)
+        for (int i = 0; i < CurrentHintCount; i++)
         {
             HindMessageList[i].gameObject.SetActive(true);
         }
@@ -408,7 +408,7 @@ public class MainController : MonoBehaviour
         GameHintPanel.SetActive(true);
         // Saved so reopening the hint panel, even after restarting the level, never hides hints
         // already unlocked.
-        PlayerPrefs.SetInt("GameHint" + LevelItemOperation.Instance.IndexNum, CurrentHindCount);
+        PlayerPrefs.SetInt("GameHint" + LevelItemOperation.Instance.IndexNum, CurrentHintCount);
 
     }
 
