@@ -120,12 +120,12 @@ public class AnimateItemOperation : MonoBehaviour
         {
             parentObject = GameObject.Find("Panel-Level-All").transform.GetChild(0).GetComponent<LevelItemOperation>();
         }
-        parentObject.AllObjectList[6].gameObject.SetActive(true);
-        parentObject.AllObjectList[7].gameObject.SetActive(true);
-        parentObject.AllObjectList[8].gameObject.SetActive(true);
-        parentObject.AllObjectList[2].gameObject.SetActive(false);
-        parentObject.AllObjectList[3].gameObject.SetActive(false);
-        parentObject.AllObjectList[4].gameObject.SetActive(false);
+        parentObject.AllObjectList[6].SetActive(true);
+        parentObject.AllObjectList[7].SetActive(true);
+        parentObject.AllObjectList[8].SetActive(true);
+        parentObject.AllObjectList[2].SetActive(false);
+        parentObject.AllObjectList[3].SetActive(false);
+        parentObject.AllObjectList[4].SetActive(false);
 
         // Each object goes under AllObjectList[2] first and then under MaybeNeedSomething[0]. The
         // second SetParent decides the final parent. MaybeNeedSomething must hold at least one
@@ -161,7 +161,7 @@ public class AnimateItemOperation : MonoBehaviour
         // FirstGame_5 is called before this object is destroyed; Destroy takes effect at the end
         // of the frame, so the calls above still run.
         parentObject.FirstGame_5();
-        Destroy(gameObject.gameObject);
+        Destroy(gameObject);
     }
     public void AnimateNext0_3()
     {
@@ -389,11 +389,11 @@ public class AnimateItemOperation : MonoBehaviour
         // hidden here.
         if(LevelItemOperation.Instance.isFront)
         {
-            LevelItemOperation.Instance.ArrowsRight.gameObject.SetActive(true);
+            LevelItemOperation.Instance.ArrowsRight.SetActive(true);
         }
         else
         {
-            LevelItemOperation.Instance.ArrowsLeft.gameObject.SetActive(true);
+            LevelItemOperation.Instance.ArrowsLeft.SetActive(true);
         }
     }
 }

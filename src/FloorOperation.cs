@@ -28,9 +28,9 @@ public class FloorOperation : MonoBehaviour
             if (PlayerPrefs.GetInt("GameFirst") == 0)
             {
                 NoSuperWeight();
-                LevelItemOperation.AllObjectList[2].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[3].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[4].gameObject.SetActive(true);
+                LevelItemOperation.AllObjectList[2].SetActive(true);
+                LevelItemOperation.AllObjectList[3].SetActive(true);
+                LevelItemOperation.AllObjectList[4].SetActive(true);
                 LevelItemOperation.AllObjectList[0].GetComponent<Animator>().Play("doorleft_open");
                 LevelItemOperation.AllObjectList[1].GetComponent<Animator>().Play("doorright_open");
                 
@@ -39,11 +39,11 @@ public class FloorOperation : MonoBehaviour
             {
                 LevelItemOperation.AllObjectList[0].GetComponent<Animator>().Play("doorleftopen_Idle");
                 LevelItemOperation.AllObjectList[1].GetComponent<Animator>().Play("doorrightopen_Idle");
-                LevelItemOperation.AllObjectList[5].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[6].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[7].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[8].gameObject.SetActive(true);
-                LevelItemOperation.AllObjectList[14].gameObject.SetActive(true);
+                LevelItemOperation.AllObjectList[5].SetActive(true);
+                LevelItemOperation.AllObjectList[6].SetActive(true);
+                LevelItemOperation.AllObjectList[7].SetActive(true);
+                LevelItemOperation.AllObjectList[8].SetActive(true);
+                LevelItemOperation.AllObjectList[14].SetActive(true);
 
                 SuperWeight();
                 
