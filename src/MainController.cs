@@ -537,7 +537,7 @@ public class MainController : MonoBehaviour
                     // unlocked.
                     if (LevelItem.LevelNumber <= CurrentLevelNumber)
                     {
-                        LevelItem.SetLock();
+                        LevelItem.Unlock();
                     }
                 }
             }

@@ -13,14 +13,14 @@ public class SelectLevelItem : MonoBehaviour
     {
         if (LevelNumber <= MainController.MainInstance.CurrentLevelNumber)
         {
-            SetLock();
+            Unlock();
         }
     }
 
     /// <summary>
     /// 解锁
     /// </summary>
-    public void SetLock()
+    public void Unlock()
     {
         GetComponent<Button>().interactable = true;
     }
